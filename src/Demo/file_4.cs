@@ -28,6 +28,11 @@ namespace Demo
     }
 
     [global::System.CodeDom.Compiler.GeneratedCodeAttribute("slice2cs", "3.4.2")]
+    public interface Hello : Ice.Object, HelloOperations_, HelloOperationsNC_
+    {
+    }
+
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("slice2cs", "3.4.2")]
     public interface HelloDel_ : Ice.ObjectDel_
     {
         void sayHello(int delay, System.Collections.Generic.Dictionary<string, string> context__);
