@@ -25,8 +25,6 @@ public class Server
     public static int Main(string[] args)
     {
         App app = new App();
-	app.main(args,"config.server");
-        Thread.Sleep(100000);
-        return 1;
+	return app.main(args,"config.server");
     }
 }

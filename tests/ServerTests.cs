@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Threading;
+using System.Threading.Tasks;
 using Demo;
 using Xunit;
 
@@ -11,6 +12,7 @@ public class ServerTests : IDisposable
     private static readonly StringWriter output = new StringWriter();
     private readonly Ice.Communicator client = Ice.Util.initialize();
     private readonly int mark = printed().Length;
+    private Task<int> server;
 
     static ServerTests()
     {
@@ -41,14 +43,14 @@ public class ServerTests : IDisposable
         return printed().Substring(mark);
     }
 
-    private static void startServer(params string[] args)
+    private static Task<int> startServer(params string[] args)
     {
-        new Thread(() => Server.Main(args)) { IsBackground = true }.Start();
+        return Task.Factory.StartNew(() => Server.Main(args), TaskCreationOptions.LongRunning);
     }
 
     private HelloPrxHelper connect()
     {
-        startServer();
+        server = startServer();
         for(int i = 0; ; ++i)
         {
             try
@@ -72,6 +74,8 @@ public class ServerTests : IDisposable
         hello.shutdown();
         Assert.Contains("Shutting down...", printedSinceStart());
         Assert.ThrowsAny<Ice.LocalException>(() => hello.sayHello(0));
+        Assert.True(server.Wait(10000));
+        Assert.Equal(0, server.Result);
     }
 
     [Fact]
