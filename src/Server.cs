@@ -1,5 +1,4 @@
 using System;
-using System.Threading;
 using Demo;
 
 public class Server
