@@ -385,20 +385,20 @@ namespace Demo
     {
         public void sayHello(int delay, System.Collections.Generic.Dictionary<string, string> context__)
         {
-            IceInternal.Outgoing outAsync__ = handler__.getOutgoing("sayHello", Ice.OperationMode.Normal, context__);
+            IceInternal.Outgoing outgoing__ = handler__.getOutgoing("sayHello", Ice.OperationMode.Normal, context__);
             try
             {
                 try
                 {
-                    IceInternal.BasicStream os__ = outAsync__.ostr();
+                    IceInternal.BasicStream os__ = outgoing__.ostr();
                     os__.writeInt(delay);
                 }
                 catch(Ice.LocalException ex__)
                 {
-                    outAsync__.abort(ex__);
+                    outgoing__.abort(ex__);
                 }
-                bool ok__ = outAsync__.invoke();
-                if(!outAsync__.istr().isEmpty())
+                bool ok__ = outgoing__.invoke();
+                if(!outgoing__.istr().isEmpty())
                 {
                     try
                     {
@@ -406,14 +406,14 @@ namespace Demo
                         {
                             try
                             {
-                                outAsync__.throwUserException();
+                                outgoing__.throwUserException();
                             }
                             catch(Ice.UserException ex)
                             {
                                 throw new Ice.UnknownUserException(ex.ice_name(), ex);
                             }
                         }
-                        outAsync__.istr().skipEmptyEncaps();
+                        outgoing__.istr().skipEmptyEncaps();
                     }
                     catch(Ice.LocalException ex__)
                     {
@@ -423,17 +423,17 @@ namespace Demo
             }
             finally
             {
-                handler__.reclaimOutgoing(outAsync__);
+                handler__.reclaimOutgoing(outgoing__);
             }
         }
 
         public void shutdown(System.Collections.Generic.Dictionary<string, string> context__)
         {
-            IceInternal.Outgoing outAsync__ = handler__.getOutgoing("shutdown", Ice.OperationMode.Normal, context__);
+            IceInternal.Outgoing outgoing__ = handler__.getOutgoing("shutdown", Ice.OperationMode.Normal, context__);
             try
             {
-                bool ok__ = outAsync__.invoke();
-                if(!outAsync__.istr().isEmpty())
+                bool ok__ = outgoing__.invoke();
+                if(!outgoing__.istr().isEmpty())
                 {
                     try
                     {
@@ -441,14 +441,14 @@ namespace Demo
                         {
                             try
                             {
-                                outAsync__.throwUserException();
+                                outgoing__.throwUserException();
                             }
                             catch(Ice.UserException ex)
                             {
                                 throw new Ice.UnknownUserException(ex.ice_name(), ex);
                             }
                         }
-                        outAsync__.istr().skipEmptyEncaps();
+                        outgoing__.istr().skipEmptyEncaps();
                     }
                     catch(Ice.LocalException ex__)
                     {
@@ -458,7 +458,7 @@ namespace Demo
             }
             finally
             {
-                handler__.reclaimOutgoing(outAsync__);
+                handler__.reclaimOutgoing(outgoing__);
             }
         }
     }
@@ -625,9 +625,9 @@ namespace Demo
             checkMode__(Ice.OperationMode.Normal, current__.mode);
             IceInternal.BasicStream istr__ = inS__.istr();
             istr__.startReadEncaps();
-            int iex__ = istr__.readInt();
+            int delay = istr__.readInt();
             istr__.endReadEncaps();
-            obj__.sayHello(iex__, current__);
+            obj__.sayHello(delay, current__);
             return Ice.DispatchStatus.DispatchOK;
         }
 
