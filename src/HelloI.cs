@@ -7,7 +7,7 @@ public class HelloI : Demo.HelloDisp_
     {
         if(delay > 0)
         {
-            System.Threading.Thread.Sleep(delay);
+            Thread.Sleep(delay);
         }
         Console.Out.WriteLine("Hello World!");
     }
